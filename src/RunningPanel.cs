@@ -45,8 +45,8 @@ public class RunningPanel : MonoBehaviour {
 		m_EnergySprite.fillAmount = MotorbikeSimu.self.m_Attribute.energy / MotorbikeSimu.self.m_Attribute.maxEnergy;
 		warnObject.SetActive(testFire || MotorbikeSimu.self.m_Attribute.energy >= MotorbikeSimu.self.m_Attribute.maxEnergy * 0.8f);
 		
-		// The timer is decreased here but never read in this class.
 		coinScaleTime -= Time.deltaTime;
+		coinObject.transform.localScale = Vector3.one * (coinScaleTime > 0 ? coinScaleSize : 1);
 	}
 	
 	/// <summary>

@@ -1,0 +1,7 @@
+public enum GameState
+{
+    countdown,
+    running,
+    pause,
+    raceEnd
+}

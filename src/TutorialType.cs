@@ -1,0 +1,7 @@
+public enum TutorialType
+{
+	accelerate,
+	explode,
+	hit,
+	turn
+}
