@@ -160,13 +160,15 @@ namespace UnityEngine
         }
 
         // Sends the message to every script on this object; no receiver is an error, as in the engine.
-        public void SendMessage(string methodName, object value = null)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
             foreach (Component c in components.ToArray()) received |= Engine.Send(c, methodName, value);
-            if (!received) Engine.Error("SendMessage " + methodName + " has no receiver on " + name);
+            if (!received && options == SendMessageOptions.RequireReceiver) Engine.Error("SendMessage " + methodName + " has no receiver on " + name);
         }
     }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Component : Object
     {
