@@ -143,11 +143,11 @@ public static class Host
                 "bike: {0}{1}, gravity {2}, at {3}; score {4:0} distance {5:0} coins {6} vital {7:0}/{8:0} energy {9:0}/{10:0} revivals {11}\n",
                 bike.m_GameState, bike.m_IsAccelerate ? ", accelerating" : "", bike.useGravity ? "on" : "off", bike.transform.position,
                 a.score, a.distance, a.coin, a.vital, a.maxVital, a.energy, a.maxEnergy, a.resurrectCount);
-            text.Append("roads:" + string.Concat(UnityEngine.Object.FindObjectsOfType<StreetUtil>().Select(r => " " + r.transform.position)));
-            text.Append("; cars:" + string.Concat(UnityEngine.Object.FindObjectsOfType<ObstacleController>().Select(c => " " + c.transform.position)));
             if (TrackController.self != null)
-                text.AppendFormat(CultureInfo.InvariantCulture, "; track time {0:0.00}", TrackController.self.timeElapse);
-            text.Append("\n");
+                text.AppendFormat(CultureInfo.InvariantCulture, "track time {0:0.00}\n", TrackController.self.timeElapse);
+            if (MapManager.self != null)
+                text.Append("roads:" + string.Concat(UnityEngine.Object.FindObjectsOfType<StreetUtil>().Select(r => " " + r.transform.position))
+                    + "; cars:" + string.Concat(UnityEngine.Object.FindObjectsOfType<ObstacleController>().Select(c => " " + c.transform.position)) + "\n");
         }
         string sounds = string.Join(", ", UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying).Select(s => s.name));
         if (sounds != "")

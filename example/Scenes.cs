@@ -260,7 +260,7 @@ public static class Scenes
         running.coinScaleLength = 0.3f;
         running.coinScaleSize = 1.5f;
         FailPanel fail = Fill(FailUI<FailPanel>().GetComponent<FailPanel>());
-        fail.resurrectWindow.SetActive(false);
+        fail.statsWindow.SetActive(false);
         Buttons(fail.resurrectWindow, fail.gameObject, "Resurrect:Resurrect");
         Buttons(fail.statsWindow, fail.gameObject, "Back:BackToMainScene");
         PauseUI<PausePanel>();
