@@ -212,7 +212,7 @@ public static class Scenes
         sound.carCrashSound = Obj<AudioSource>("CrashSound", sound.gameObject);
         CompeteManager compete = Obj<CompeteManager>("Compete");
         compete.ObstacleExplosionPrefab = explosion;
-        compete.obstacleCarSpeed = 8;
+        compete.obstacleCarSpeed = 5;
         compete.warnDistance = 30;
         pool = Obj<ObjectPool>("Pool");
 
