@@ -10,5 +10,7 @@ public static class Program
         string line;
         while (!UnityEngine.Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             Console.Write(Host.Run(line));
+        // A script that threw or a message that found no receiver makes the run fail.
+        Environment.ExitCode = UnityEngine.Engine.errors > 0 ? 1 : 0;
     }
 }
