@@ -72,6 +72,8 @@ public class RaceTests : Play
         Do("wait 5", "hit End");
         Assert.Equal(new[] { 144f, 192, 240 }, Active("Road").Select(r => r.transform.position.z).OrderBy(z => z));
         Assert.True(firstCar.transform.position.z > 240);
+        Do("wait 5", "hit End");
+        Assert.Equal(new[] { 192f, 240, 288 }, Active("Road").Select(r => r.transform.position.z).OrderBy(z => z));
     }
 
     [Fact]
