@@ -22,7 +22,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
