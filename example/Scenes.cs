@@ -330,9 +330,8 @@ public static class Scenes
         raceUI.challengePanel = Levels<FixedRaceMissionItem>(Panel("ChallengePanel", raceUI.gameObject));
         raceUI.challengeBackMessage = Button("Back", raceUI.challengePanel, raceUI.gameObject, null).GetComponent<UIButtonMessage>();
 
-        FixedRaceSceneManager tracks = Obj<FixedRaceSceneManager>("Tracks");
-        tracks.motos = motos;
-        tracks.levels = Enumerable.Range(0, 3).Select(i =>
+        Recycled("Barrier_dead", false);
+        Tracks(Enumerable.Range(0, 3).Select(i =>
         {
             GameObject track = Track("Track" + i);
             TrackController timing = track.AddComponent<TrackController>();
@@ -346,8 +345,15 @@ public static class Scenes
             Trigger("Barrier", track, 50).AddComponent<FixedRaceObstacleController>();
             Coin(track, 30);
             return track;
-        }).ToArray();
-        Recycled("Barrier_dead", false);
+        }).ToArray());
+    }
+
+    // The challenge tracks, one chosen and spawned by the scene manager with the saved car's model.
+    private static void Tracks(GameObject[] levels)
+    {
+        FixedRaceSceneManager tracks = Obj<FixedRaceSceneManager>("Tracks");
+        tracks.motos = motos;
+        tracks.levels = levels;
         EndRace();
     }
 
@@ -370,13 +376,10 @@ public static class Scenes
         raceUI.missionCompletePanel = Panel<TutorialCompletePanel>("TutorialCompletePanel", raceUI.gameObject).gameObject;
         Buttons(raceUI.missionCompletePanel, raceUI.missionCompletePanel, "Back:BackToMainScene");
 
-        FixedRaceSceneManager tracks = Obj<FixedRaceSceneManager>("Tracks");
-        tracks.motos = motos;
         GameObject track = Track("TutorialTrack");
         foreach (TutorialType type in Enum.GetValues(typeof(TutorialType)))
             Trigger(type.ToString(), track, 20 + 20 * (int)type).AddComponent<TutorialTrigger>().type = type;
         Trigger("Finish", track, 118).AddComponent<TutorialEndTrigger>();
-        tracks.levels = new[] { track };
-        EndRace();
+        Tracks(new[] { track });
     }
 }

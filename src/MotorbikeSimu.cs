@@ -88,10 +88,11 @@ public class MotorbikeSimu : MonoBehaviour
             return;
         }
 
-        if (other.GetComponent<ObstacleController>() != null)
+        bool isCar = other.GetComponent<ObstacleController>() != null;
+        if (isCar)
             Data.Self.DestroyCar++;
 
-        if (other.GetComponent<ObstacleController>() != null || other.GetComponent<BlockController>() != null
+        if (isCar || other.GetComponent<BlockController>() != null
             || other.GetComponent<FixedRaceObstacleController>() != null)
         {
             m_Attribute.vital -= hitDamage;
