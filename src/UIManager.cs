@@ -36,7 +36,10 @@ public class UIManager : MonoBehaviour
     void Awake()
     {
         // Other scripts reach the menu through this static; only the latest instance to wake is
-        // kept.
+        // kept. The banner of a menu loaded before may still show (a race keeps it), so it is
+        // handed on for QuestAds to release.
+        if ((object)self != null)
+            bannerView = self.bannerView;
         self = this;
         // Resets the time scale on entering the menu so a scale left from a race does not carry
         // over into fades and ad delays.
@@ -63,8 +66,9 @@ public class UIManager : MonoBehaviour
         //大banner
         ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.HomeScreen);
 
-        // Every call creates a new banner and overwrites this field, so a previous banner is not
-        // destroyed here.
+        // A banner still showing is destroyed before a new one takes its place.
+        if (bannerView != null)
+            bannerView.Destroy();
         bannerView = new BannerView(uid, AdSize.Banner, AdPosition.Bottom);
         //AdMob发送请求
         AdRequest request = new AdRequest.Builder().Build();

@@ -22,7 +22,8 @@ public class ChallengeTests : Play
         Assert.True(Shown("loseObj") && !Shown("winObj"));
         Assert.Equal(30, Data.Self.CurrentCoin);
         Assert.Equal(best, Data.Self.GetLevelBestTime(0));
-        Do("click Back", "wait 0.1", "click Challenge");
+        Assert.Contains("ad: banner destroyed\nad: banner loaded at Bottom", Do("click Back", "wait 0.1"));
+        Do("click Challenge");
         Assert.True(Shown("Level0/goldStar"));
         Assert.Equal("00:00:04", Text("Level0/bestTimeLabel"));
     }

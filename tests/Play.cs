@@ -15,6 +15,8 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Console.SetOut(output);
+        // A new run of the program: no menu, and so no banner, is left from an earlier test.
+        UIManager.self = null;
         Host.Start();
     }
 
