@@ -13,9 +13,10 @@ public class MoreMoneyPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Started by name so that OnClose can stop it with StopCoroutine(string).
+	/// Started by name so that OnClose, and a later request, can stop it with StopCoroutine(string).
 	/// </summary>
 	public void ShowDialog () {
+		StopCoroutine("ExecuteShowDialog");
 		StartCoroutine("ExecuteShowDialog");
 	}
 
