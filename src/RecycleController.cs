@@ -15,14 +15,13 @@ public class RecycleController : MonoBehaviour {
     }
 
 	void Update () {
-        timeTick -= Time.deltaTime;
-
         //角色死亡的那一刻 直接暂停游戏 
         if (MotorbikeSimu.self.m_GameState == GameState.pause || MotorbikeSimu.self.m_GameState == GameState.raceEnd)
         {
             return;
         }
 
+        timeTick -= Time.deltaTime;
         if (timeTick < 0)
         {
             // Destroy takes priority over recycling when both flags are set.
