@@ -40,6 +40,6 @@ public class CharacterUtils : MonoBehaviour {
         }
 
         // Only car 0 copies the bike's rotation each frame in Update.
-        m_needTilt =  car == 0 ?  true : false; 
+        m_needTilt = car == 0;
     }
 }

@@ -8,6 +8,6 @@ public class ExplosionForceController : MonoBehaviour {
     {
         Debug.Log("Collision enter");
         // Spawns the force object at the first contact point for every collision entry.
-        GameObject obj = (GameObject)Instantiate(explosionForceObject, collision.contacts[0].point, Quaternion.identity);
+        Instantiate(explosionForceObject, collision.contacts[0].point, Quaternion.identity);
     }
 }
