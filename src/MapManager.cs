@@ -79,9 +79,9 @@ public class MapManager : MonoBehaviour
         RoadManager.self.generateNextRoad(roadInfos);
 
         //生成下一段赛道
-        NewRoadInfo tempNewRRInfo = roadInfos[0];
+        NewRoadInfo nextRoadInfo = roadInfos[0];
         this.roadInfos.RemoveAt(0);
-        _roadObj = ObjectPool.self.getObject(tempNewRRInfo.Tag);
+        _roadObj = ObjectPool.self.getObject(nextRoadInfo.Tag);
         frontRoad = _roadObj;
 
         _roadSu = _roadObj.GetComponent<StreetUtil>();
