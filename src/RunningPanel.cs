@@ -50,13 +50,13 @@ public class RunningPanel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A negative flag mirrors x across the screen, for example 100 on an 800-pixel screen gives
+	/// A negative depth mirrors x across the screen, for example 100 on an 800-pixel screen gives
 	/// 700. The result is clamped to the screen.
 	/// </summary>
-	public void ShowCarObj(bool tag, float x, float flag)
+	public void ShowCarObj(bool show, float x, float depth)
 	{
 		Vector3 vec = UICamera.currentCamera.WorldToScreenPoint(carObj.transform.position);
-		if(flag < 0)
+		if(depth < 0)
 			vec.x = Screen.width - x;
 		else
 			vec.x = x;
@@ -64,7 +64,7 @@ public class RunningPanel : MonoBehaviour {
 		
 		carObj.transform.position = UICamera.currentCamera.ScreenToWorldPoint(vec);
 		
-		carObj.SetActive(tag);
+		carObj.SetActive(show);
 	}
 	
 	public void OnPause () {
