@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 to 17: the challenge race and the tutorial.
+// The challenge race and the tutorial.
 public class ChallengeTests : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 8: the menu scene.
+// The menu scene.
 public class MenuTests : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 to 14: the endless race.
+// The endless race.
 public class RaceTests : Play
 {
     private static Attribute Bike { get { return MotorbikeSimu.self.m_Attribute; } }

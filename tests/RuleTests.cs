@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, each where its edges lie.
+// The rules the game rests on, each where its edges lie.
 public class RuleTests : Play
 {
     private static T Scene<T>(Action<T> setUp) where T : MonoBehaviour, new()
